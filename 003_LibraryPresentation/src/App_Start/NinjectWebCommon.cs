@@ -3,13 +3,15 @@ using Microsoft.Web.Infrastructure.DynamicModuleHelper;
 using Ninject;
 using Ninject.Web.Common;
 using WebActivatorEx;
-using Library.UnitTests.App_Start;
+using Library.Presentation.App_Start;
+using Library.Domain.Abstract;
+using Library.Domain.Concrete;
 
 
 [assembly: PreApplicationStartMethod(typeof(NinjectWebCommon), "Start")]
 [assembly: ApplicationShutdownMethod(typeof(NinjectWebCommon), "Stop")]
 
-namespace Library.UnitTests.App_Start
+namespace Library.Presentation.App_Start
 {
     public static class NinjectWebCommon 
     {
@@ -61,6 +63,7 @@ namespace Library.UnitTests.App_Start
         /// <param name="kernel">The kernel.</param>
         private static void RegisterServices(IKernel kernel)
         {
+            kernel.Bind<IBookRepository>().To<EFBookRepository>();
         }        
     }
 }
