@@ -5,6 +5,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Moq;
 using Library.Domain;
 using Library.Domain.Abstract;
+using Library.Domain.Concrete;
 using Library.Domain.Entities;
 using Library.Presentation.Controllers;
 using System.Web.Mvc;
@@ -163,6 +164,61 @@ namespace Library.UnitTests
             Assert.IsTrue(results[1] == "G2");
             Assert.IsTrue(results[2] == "G3");
 
+        }
+        [TestMethod]
+        public void SavesOnlyValidChanges()
+        {
+            Mock<IBookRepository> mock = new Mock<IBookRepository>();
+            BookController controller = new BookController(mock.Object);
+            Book book = new Book { ID = 1, Name = "N1" };
+
+            Assert.IsInstanceOfType(controller.Edit(book), typeof(RedirectToRouteResult));
+            mock.Verify(m => m.SaveBook(book), Times.Once());
+
+            controller.ModelState.AddModelError("Name", "error");
+            Assert.AreSame(book, ((ViewResult)controller.Edit(book)).Model);
+            mock.Verify(m => m.SaveBook(book), Times.Once());
+        }
+        [TestMethod]
+        public void CanCreateBook()
+        {
+            BookController controller = new BookController(new Mock<IBookRepository>().Object);
+
+            ViewResult result = controller.Create();
+
+            Assert.AreEqual("Edit", result.ViewName);
+            Assert.AreEqual(0, ((Book)result.Model).ID);
+        }
+        [TestMethod]
+        public void DeleteTellsTitleOfDeletedBook()
+        {
+            Mock<IBookRepository> mock = new Mock<IBookRepository>();
+            mock.Setup(m => m.DeleteBook(3)).Returns("N3");
+            BookController controller = new BookController(mock.Object);
+
+            controller.Delete(3);
+            Assert.AreEqual("N3 was deleted", controller.TempData["message"]);
+
+            controller.TempData.Clear();
+            controller.Delete(4);
+            Assert.IsFalse(controller.TempData.ContainsKey("message"));
+        }
+        [TestMethod]
+        public void RepositorySavesUpdatesAndDeletesBooks()
+        {
+            EFBookRepository repository = new EFBookRepository();
+            Book book = new Book { Name = "N1", Genre = "G1" };
+
+            repository.SaveBook(book);
+            Assert.AreNotEqual(0, book.ID);
+
+            repository.SaveBook(new Book { ID = book.ID, Name = "N2", Genre = "G2" });
+            Book saved = new EFBookRepository().Books.Single(b => b.ID == book.ID);
+            Assert.IsTrue(saved.Name == "N2" && saved.Genre == "G2");
+
+            Assert.AreEqual("N2", repository.DeleteBook(book.ID));
+            Assert.IsFalse(new EFBookRepository().Books.Any(b => b.ID == book.ID));
+            Assert.IsNull(repository.DeleteBook(book.ID));
         }
 
     }
