@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="Library.Presentation.MvcApplication" Language="C#" %>
