@@ -207,12 +207,12 @@ namespace Library.UnitTests
         public void RepositorySavesUpdatesAndDeletesBooks()
         {
             EFBookRepository repository = new EFBookRepository();
-            Book book = new Book { Name = "N1", Genre = "G1" };
+            Book book = new Book { Name = "N1", Author = "A1", Genre = "G1", Subgenre = "S1" };
 
             repository.SaveBook(book);
             Assert.AreNotEqual(0, book.ID);
 
-            repository.SaveBook(new Book { ID = book.ID, Name = "N2", Genre = "G2" });
+            repository.SaveBook(new Book { ID = book.ID, Name = "N2", Author = "A2", Genre = "G2", Subgenre = "S2" });
             Book saved = new EFBookRepository().Books.Single(b => b.ID == book.ID);
             Assert.IsTrue(saved.Name == "N2" && saved.Genre == "G2");
 

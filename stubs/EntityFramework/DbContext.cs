@@ -2,6 +2,7 @@
 // the rows live in memory for the life of the process, shared by every context. Only the members Library.Domain calls.
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
 
@@ -56,6 +57,8 @@ namespace System.Data.Entity
         {
             lock (rows)
             {
+                foreach (var entity in added)
+                    Validator.ValidateObject(entity, new ValidationContext(entity, null, null), true);
                 foreach (var entity in added)
                 {
                     key.SetValue(entity, ++lastKey);
